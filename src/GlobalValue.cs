@@ -1,0 +1,12 @@
+/// <summary>
+/// Values shared by all scenes: the SDK's switches that Service receives, and the stored records.
+/// </summary>
+public class GlobalValue
+{
+    public static int VideoAppear;
+    public static int CommentAppear;
+    public static int GetNoTest_BL;
+    public static int GetShowAdsLevel;
+    public static int UITpyeAppear;
+    public static int[] TheRecordNumber;
+}
