@@ -173,10 +173,10 @@ public class ButtonManager : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            // Saves buildIndex minus 2 as LevelNumber before returning to LevelSelection, e.g.
-            // build index 5 stores 3.
+            // Saves buildIndex minus 2 as LevelNumber before returning to the level select
+            // LevelMenu, e.g. build index 5 stores 3.
             PlayerPrefs.SetInt("LevelNumber", SceneManager.GetActiveScene().buildIndex - 2);
-            SceneManager.LoadScene("LevelSelection");
+            SceneManager.LoadScene("LevelMenu");
         }
 
     }
