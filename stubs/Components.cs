@@ -105,7 +105,7 @@ namespace UnityEngine
         public ContactPoint2D[] contacts;
     }
 
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum RigidbodyType2D { Dynamic, Kinematic }
 
     public class Rigidbody2D : Component
     {
