@@ -51,13 +51,13 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Scripts(IEnumerable<GameObject> objects) => objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-        internal static void Awake(GameObject root)
+        internal static void Awake(GameObject root) => Scripts(Tree(root, true)).ForEach(Wake);
+
+        static void Wake(MonoBehaviour s)
         {
-            foreach (MonoBehaviour s in Scripts(Tree(root, true)).Where(s => !s.awoken))
-            {
-                s.awoken = true;
-                Call(s, "Awake", null, out _);
-            }
+            if (s.awoken) return;
+            s.awoken = true;
+            Call(s, "Awake", null, out _);
         }
 
         // Calls a method by name; as in the engine, an exception is logged and the frame goes on.
@@ -95,7 +95,7 @@ namespace UnityEngine
             foreach (MonoBehaviour s in scripts.Where(s => !s.started))
             {
                 if (!Live(s)) continue;
-                if (!s.awoken) { s.awoken = true; Call(s, "Awake", null, out _); }
+                Wake(s);
                 s.started = true;
                 Call(s, "Start", null, out _);
             }
