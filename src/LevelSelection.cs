@@ -15,6 +15,7 @@ public class LevelSelection : MonoBehaviour {
     AsyncOperation async;
     Animator myAnim;
     float alpha = 1f;
+    static int panFrame;
 
     // Use this for initialization
     void Awake()
@@ -96,11 +97,14 @@ public class LevelSelection : MonoBehaviour {
         // moving stays true until arrival, which blocks the paging buttons.
         if (moving == true)
         {
+            // Only the first ball to run in a frame moves the camera.
+            float step = panFrame == Time.frameCount ? 0f : 0.02f;
+            panFrame = Time.frameCount;
             // Blocks are checked from highest to lowest. A block counts as unlocked when its first
             // level's key is 1.
             if (PlayerPrefs.GetInt("Level 51") == 1)
             {
-                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("51-60").transform.position + new Vector3(0, 0, -10), 0.02f);
+                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("51-60").transform.position + new Vector3(0, 0, -10), step);
                 if (Camera.main.transform.position == GameObject.Find("51-60").transform.position + new Vector3(0, 0, -10))
                 {
                     moving = false;
@@ -108,7 +112,7 @@ public class LevelSelection : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("Level 41") == 1)
             {
-                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("41-50").transform.position + new Vector3(0, 0, -10), 0.02f);
+                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("41-50").transform.position + new Vector3(0, 0, -10), step);
                 if (Camera.main.transform.position == GameObject.Find("41-50").transform.position + new Vector3(0, 0, -10))
                 {
                     moving = false;
@@ -116,7 +120,7 @@ public class LevelSelection : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("Level 31") == 1)
             {
-                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("31-40").transform.position + new Vector3(0, 0, -10), 0.02f);
+                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("31-40").transform.position + new Vector3(0, 0, -10), step);
                 if (Camera.main.transform.position == GameObject.Find("31-40").transform.position + new Vector3(0, 0, -10))
                 {
                     moving = false;
@@ -124,7 +128,7 @@ public class LevelSelection : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("Level 21") == 1)
             {
-                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("21-30").transform.position + new Vector3(0, 0, -10), 0.02f);
+                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("21-30").transform.position + new Vector3(0, 0, -10), step);
                 if (Camera.main.transform.position == GameObject.Find("21-30").transform.position + new Vector3(0, 0, -10))
                 {
                     moving = false;
@@ -132,7 +136,7 @@ public class LevelSelection : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("Level 11") == 1)
             {
-                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("11-20").transform.position + new Vector3(0, 0, -10), 0.02f);
+                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("11-20").transform.position + new Vector3(0, 0, -10), step);
                 if (Camera.main.transform.position == GameObject.Find("11-20").transform.position + new Vector3(0, 0, -10))
                 {
                     moving = false;
@@ -140,7 +144,7 @@ public class LevelSelection : MonoBehaviour {
             }
             else if (PlayerPrefs.GetInt("Level 1") == 1)
             {
-                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("1-10").transform.position + new Vector3(0, 0, -10), 0.02f);
+                Camera.main.transform.position = Vector3.MoveTowards(Camera.main.transform.position, GameObject.Find("1-10").transform.position + new Vector3(0, 0, -10), step);
                 if (Camera.main.transform.position == GameObject.Find("1-10").transform.position + new Vector3(0, 0, -10))
                 {
                     moving = false;

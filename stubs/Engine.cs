@@ -91,6 +91,7 @@ namespace UnityEngine
         public static void Frame()
         {
             now += Time.deltaTime;
+            Time.frameCount++;
             List<MonoBehaviour> scripts = Scripts(Objects(true));
             foreach (MonoBehaviour s in scripts.Where(s => !s.started))
             {
@@ -138,6 +139,7 @@ namespace UnityEngine
     {
         public static float timeScale = 1f;
         public static float deltaTime => 0.02f * timeScale;
+        public static int frameCount;
     }
 
     public enum KeyCode { Escape, Delete }

@@ -22,9 +22,9 @@ public class MenuTests : Play
         PlayerScript._instance.Levelpaar();
         Do("key Escape", "wait 0.02");
         Assert.Equal(1, PlayerPrefs.GetInt("Level 1"));
-        Assert.InRange(Cam.x, 0.01f, 11f);
+        Assert.InRange(Cam.x, 0.01f, 0.05f);
         Assert.True(Object.FindObjectOfType<LevelSelection>().moving);
-        Do("wait 1");
+        Do("wait 11.3");
         Assert.Equal(new Vector3(11.25f, 0, -10), Cam);
         Assert.False(Object.FindObjectOfType<LevelSelection>().moving);
     }
