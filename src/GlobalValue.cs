@@ -7,6 +7,6 @@ public class GlobalValue
     public static int CommentAppear;
     public static int GetNoTest_BL;
     public static int GetShowAdsLevel;
-    public static int UITpyeAppear;
+    public static int UITypeAppear;
     public static int[] TheRecordNumber;
 }

@@ -452,7 +452,7 @@ public class Service : MonoBehaviour
     public void GetUIType(string str)
     {
         int flag = int.Parse(str);
-        GlobalValue.UITpyeAppear = flag;
+        GlobalValue.UITypeAppear = flag;
     }
     #endregion
 

@@ -53,7 +53,7 @@ public class ServiceTests : Play
             ("get_Show_Cm_Button", "CallCommentAppeared", () => GlobalValue.CommentAppear),
             ("get_NoTest_BL", "CallGetNoTest_BL", () => GlobalValue.GetNoTest_BL),
             ("get_Show_Ad_Level", "CallShowAdsLevel", () => GlobalValue.GetShowAdsLevel),
-            ("get_UI_Type", "CallUIType", () => GlobalValue.UITpyeAppear),
+            ("get_UI_Type", "CallUIType", () => GlobalValue.UITypeAppear),
         })
         {
             Do("answer " + query + " 2", "send \"Main Camera\" " + call);
