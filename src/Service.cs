@@ -88,8 +88,7 @@ public class Service : MonoBehaviour
 
     public void GetPayCallback(string str)
     {
-        bool flag = bool.Parse(str);
-        if (flag)
+        if (bool.Parse(str))
         {
 
             if (order_num == 1)
@@ -157,8 +156,7 @@ public class Service : MonoBehaviour
     }
     public void GetVideoCallback(string str)
     {
-        bool flag = bool.Parse(str);
-        if (flag)
+        if (bool.Parse(str))
         {
             if(order_num1 == 1)
             {
@@ -206,8 +204,7 @@ public class Service : MonoBehaviour
     }
     public void GetCmCallback(string str)
     {
-        bool flag = bool.Parse(str);
-        if (flag)
+        if (bool.Parse(str))
         {
             if (order_num2 == 1)
             {
@@ -236,8 +233,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfVideoCallback(string str)
     {
-        int flag = int.Parse(str);
-        GlobalValue.VideoAppear = flag;
+        GlobalValue.VideoAppear = int.Parse(str);
     }
 
     //UI的开关
@@ -250,8 +246,7 @@ public class Service : MonoBehaviour
     }
     public void GetValueOfCommentCallback(string str)
     {
-        int flag1 = int.Parse(str);
-        GlobalValue.CommentAppear = flag1;
+        GlobalValue.CommentAppear = int.Parse(str);
     }
     #endregion
 
@@ -322,8 +317,7 @@ public class Service : MonoBehaviour
     }
     public void GetPercentCallback(string str)
     {
-        int flag = int.Parse(str);
-        GlobalValue.GetNoTest_BL = flag;
+        GlobalValue.GetNoTest_BL = int.Parse(str);
     }
     #endregion
 
@@ -362,8 +356,7 @@ public class Service : MonoBehaviour
 
     public void GetShowAdsLevel(string str)
     {
-        int flag = int.Parse(str);
-        GlobalValue.GetShowAdsLevel = flag;
+        GlobalValue.GetShowAdsLevel = int.Parse(str);
     }
 
     #endregion
@@ -451,8 +444,7 @@ public class Service : MonoBehaviour
     }
     public void GetUIType(string str)
     {
-        int flag = int.Parse(str);
-        GlobalValue.UITypeAppear = flag;
+        GlobalValue.UITypeAppear = int.Parse(str);
     }
     #endregion
 
@@ -462,10 +454,9 @@ public class Service : MonoBehaviour
     {
         GameObject go = GameObject.Find("Canvas");
         Transform infoTransform = go.transform.Find("Information");
-        GameObject goInfo = infoTransform != null ? infoTransform.gameObject : null;
-        if (goInfo != null)
+        if (infoTransform != null)
         {
-            goInfo.SetActive(true);
+            infoTransform.gameObject.SetActive(true);
         }
     }
 
