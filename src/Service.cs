@@ -35,9 +35,9 @@ public class Service : MonoBehaviour
     }
 
 
-    #region Cm
+    #region Pay
 
-    //---------------------------------------------Cm--------------------------------------------
+    //---------------------------------------------Pay--------------------------------------------
     public void CallPay1(int index)
     {
         AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
